@@ -43,7 +43,7 @@ public class Enemy_Controller : MonoBehaviour
                 agent.destination = pos_des[numero].position;
                 if (horizontal)
                 {
-                    if (transform.position.x == pos_des[i].position.x)
+                    if (transform.position.x == pos_des[numero].position.x)
                     {
                         numero++;
                         if (numero >= 2)
