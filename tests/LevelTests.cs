@@ -1,0 +1,253 @@
+// One test a job of shared/jobs.md, played through the start's scenes and commands.
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class LevelTests
+{
+    readonly Game game = new Game();
+
+    // Plays from Logo through the menu into the level, as a player would.
+    Player_Controller Play(params string[] menu)
+    {
+        foreach (var line in new[] { "wait 5" }) game.Run(line);
+        foreach (var line in menu) game.Run(line);
+        game.Run("click play");
+        game.Run("wait 2");
+        return Scenes.player;
+    }
+
+    Player_Controller PlayFrom(float x, float y = 0.5f)
+    {
+        var player = Play();
+        player.transform.position = new Vector3(x, y, 0);
+        return player;
+    }
+
+    [Fact]
+    public void LogoFadesInThenItsClipLeadsToTheMenu()
+    {
+        Assert.StartsWith("scene=Logo curtain=0.00", game.Run("wait 1.5"));
+        Assert.Null(Scenes.curtain.nombre_escena);
+        Assert.StartsWith("scene=Logo curtain=0.9", game.Run("wait 2.1"));
+        Assert.Equal("Inicio", Scenes.curtain.nombre_escena);
+        Assert.StartsWith("scene=Inicio", game.Run("wait 0.1"));
+    }
+
+    [Theory]
+    [InlineData("Ana", true, "Ana")]
+    [InlineData("", true, "")]
+    [InlineData("Ana", false, "Jugador")]
+    public void TheSavedNameShowsOnBothLabels(string typed, bool save, string shown)
+    {
+        Play(save ? new[] { "type " + typed, "click save" } : new[] { "type " + typed });
+        Assert.Equal(shown, Scenes.hud.elName.text);
+        Assert.Equal(shown, Scenes.hud.name_2.text);
+    }
+
+    [Fact]
+    public void RunningTurnsTheSpriteAndTheBombs()
+    {
+        var player = Play();
+        game.Run("right 5");
+        Assert.Equal(5, player.rg2d.velocity.x);
+        Assert.True(player.anim.GetBool("caminar"));
+        game.Run("left 5");
+        Assert.Equal(-1, player.transform.localScale.x);
+        Assert.Equal(2, player.bomba_3.direccion);
+        game.Run("right 1");
+        Assert.Equal(1, player.transform.localScale.x);
+        Assert.Equal(-2, player.bomba_1.direccion);
+    }
+
+    [Fact]
+    public void JumpThenDiveShowsTheDustUntilItsClipHidesIt()
+    {
+        var player = Play();
+        game.Run("up");
+        Assert.Equal(8 - 9.81f * Game.FrameTime, player.rg2d.velocity.y, 3);
+        game.Run("wait 0.3");
+        game.Run("down");
+        Assert.True(player.rg2d.velocity.y < -16);
+        Assert.True(player.anim.GetBool("salto_abajo") && player.polvo_salto.activeSelf);
+        game.Run("wait 0.3");
+        Assert.False(player.polvo_salto.activeSelf);
+        Assert.False(player.anim.GetBool("salto_abajo"));
+    }
+
+    [Fact]
+    public void WallClingHoldsHalfASecondAndVerticalJumpsOffIt()
+    {
+        var player = PlayFrom(45.7f);
+        game.Run("up");
+        game.Run("right 15");
+        Assert.True(player.pared_derecha && player.anim.GetBool("resbalar"));
+        float y = player.transform.position.y;
+        Assert.Equal(0, player.rg2d.velocity.y);
+        game.Run("up");
+        Assert.True(player.salto_derecha);
+        game.Run("wait 0.2");
+        Assert.True(player.transform.position.y > y + 1);
+        game.Run("wait 0.5");
+        Assert.False(player.pared_derecha || player.salto_derecha);
+    }
+
+    [Fact]
+    public void FoamDrainsTheBarAndThePickupRefillsIt()
+    {
+        var player = Play();
+        Input.down.Add("Jump");
+        Input.held.Add("Jump");
+        game.Frames(1);
+        Assert.True(player.arma.activeSelf && Scenes.bar.spriteUno.enabled);
+        Assert.Contains("foam=9 alcohol=1 weapon=off", game.Run("fire 1"));
+        Assert.False(player.arma.activeSelf);
+        game.Run("key 1");
+        game.Run("fire 1");
+        Assert.Equal(-0.5f, Scenes.bar.numero);
+        game.Run("wait 3");
+        Assert.False(Scenes.bar.spriteUno.enabled);
+        game.Run("key 1");
+        game.Run("right 100");
+        Assert.Equal((10, 1, "1"), (Scenes.bar.numero, Scenes.alcohol.num, Scenes.alcohol.num_ui.text));
+        game.Run("fire 20");
+        Assert.Equal((0, 0, "0"), (Scenes.bar.numero, Scenes.alcohol.num, Scenes.alcohol.num_ui.text));
+    }
+
+    [Fact]
+    public void CoinsFlyToTheCollectorAndBigCoinsLightTheIcons()
+    {
+        Play();
+        game.Run("right 70");
+        Assert.Contains("coins=2 big=1", game.Run("wait 1"));
+        Assert.Equal("2", Scenes.collector.num_ui.text);
+        Assert.True(Scenes.hud.monedotas_items[0].activeSelf);
+        Assert.False(Scenes.hud.monedotas_items[1].activeSelf);
+        Assert.Null(GameObject.Find("moneda_1"));
+    }
+
+    [Fact]
+    public void ThePitCostsALifeAndTheLastOneEndsTheGame()
+    {
+        var player = PlayFrom(38);
+        game.Run("right 30");
+        Assert.Contains("lives=2", game.Run("wait 1"));
+        Assert.Equal(37, player.transform.position.x, 0);
+        Assert.False(Scenes.lives.corazones[1].activeSelf);
+        player.transform.position = new Vector3(6, 0.5f, 0);
+        game.Run("right 40");
+        game.Run("right 40");
+        Assert.Equal(3, Scenes.lives.num_vida);
+        Assert.True(Scenes.lives.corazones[1].activeSelf);
+        for (int i = 0; i < 3; i++)
+        {
+            player.transform.position = new Vector3(40, 0.5f, 0);
+            game.Run("right 20");
+            game.Run("wait 1");
+        }
+        Assert.Equal(0, Scenes.lives.num_vida);
+        Assert.StartsWith("scene=Inicio", game.Run("wait 3"));
+    }
+
+    [Fact]
+    public void AnEnemyHitCostsOneLifeAndHitsCountAgainAfterTheClip()
+    {
+        var player = PlayFrom(14);
+        Assert.Contains("lives=2", game.Run("wait 1.5"));
+        Assert.False(player.anim.GetBool("atacado"));
+        Assert.Contains("lives=1", game.Run("wait 4"));
+    }
+
+    [Fact]
+    public void EnemiesPatrolAndFoamKillsThem()
+    {
+        var player = PlayFrom(12.5f);
+        var walker = GameObject.Find("enemigo_h").transform;
+        var flyer = GameObject.Find("enemigo_v").GetComponent<Rigidbody2D>();
+        float left = 99, right = 0, top = 0;
+        bool fell = false;
+        for (int i = 0; i < 60; i++)
+        {
+            game.Run("wait 0.1");
+            (left, right) = (System.Math.Min(left, walker.position.x), System.Math.Max(right, walker.position.x));
+            top = System.Math.Max(top, flyer.transform.position.y);
+            fell |= flyer.gravityScale == 5;
+        }
+        Assert.True(left < 15.1f && right > 18.9f);
+        Assert.True(top > 2 && fell && flyer.gravityScale == 0);
+        player.transform.position = new Vector3(walker.position.x - 1.5f, 0.5f, 0);
+        game.Run("fire 2");
+        Assert.False(walker.GetComponent<SpriteRenderer>().enabled);
+        Assert.True(GameObject.Find("muerte_enemigo_h"));
+        Assert.Contains("kills=1", game.Run("wait 1"));
+        Assert.Null(GameObject.Find("enemigo_h"));
+    }
+
+    [Fact]
+    public void TheObstacleKnocksThePlayerUpRightOncePerTouch()
+    {
+        var player = PlayFrom(27, 1.6f);
+        for (int i = 0; i < 30 && player.rg2d.velocity.y <= 0; i++) game.Frames(1);
+        Assert.Equal((6, 6), (player.rg2d.velocity.x, player.rg2d.velocity.y + 9.81f * Game.FrameTime));
+        game.Run("wait 0.3");
+        Assert.True(player.transform.position.y > 2.5f);
+        Assert.False(GameObject.Find("obstaculo").GetComponent<Obst_enemy>().activar);
+    }
+
+    [Fact]
+    public void BombsAreThrownOnlyWhileTheCounterHasSome()
+    {
+        var player = PlayFrom(11);
+        game.Run("key 2");
+        Assert.Null(GameObject.Find("bomba_lanzada"));
+        game.Run("right 15");
+        Assert.Contains("bombs=1", game.Run("wait 0.5"));
+        player.transform.position = new Vector3(31.6f, 0.5f, 0);
+        game.Run("key 2");
+        var bomb = GameObject.Find("bomba_lanzada").GetComponent<bomba_parabolica>();
+        Assert.Contains("bombs=0", game.Run("wait 0.1"));
+        Assert.True(bomb.rg.velocity.x > 5 && bomb.rg.velocity.y > 0);
+        game.Run("wait 1.2");
+        Assert.True(bomb && bomb.polvo.enabled);
+        game.Run("wait 1");
+        Assert.False(bomb);
+    }
+
+    [Fact]
+    public void TheFlagShowsItsParticlesOnce()
+    {
+        PlayFrom(29);
+        var particles = GameObject.Find("bandera").GetComponent<bander_script>().particulas;
+        game.Run("right 20");
+        Assert.True(particles.activeSelf);
+        game.Run("wait 2");
+        Assert.False(particles.activeSelf);
+        game.Run("left 10");
+        game.Run("right 10");
+        Assert.False(particles.activeSelf);
+    }
+
+    [Fact]
+    public void TheGoalTakesThePlayerToTheEndAndShowsTheWinPanel()
+    {
+        var player = PlayFrom(58);
+        Scenes.collector.num_ui.text = "7";
+        game.Run("right 15");
+        Assert.False(player.mover);
+        Assert.Contains("win=hidden", game.Run("wait 2"));
+        Assert.Equal("7", Scenes.goal.monedas_total.text);
+        Assert.Contains("win=shown", game.Run("wait 1.5"));
+        Assert.True(player.transform.position.x > 62 && player.anim.GetBool("caminar"));
+    }
+
+    [Fact]
+    public void TheOptionsButtonTogglesThePanel()
+    {
+        Assert.Equal("no button options in scene Logo", game.Run("click options"));
+        Assert.Equal("unknown command: jump", game.Run("jump"));
+        Play();
+        Assert.Contains("options=shown", game.Run("click options"));
+        Assert.Contains("options=hidden", game.Run("click options"));
+    }
+}
