@@ -52,6 +52,10 @@ namespace UnityEngine
             toDestroy.Clear();
             foreach (var o in objects.ToList()) Remove(o);
             Physics2D.contacts.Clear();
+            SceneManager.pending = null;
+            Input.axes.Clear();
+            Input.held.Clear();
+            Input.EndFrame();
         }
 
         // Takes an object and its children out of the scene, as a prefab asset that Instantiate copies.
