@@ -80,7 +80,7 @@ public class Game
         return status + $" pos={p.transform.position} name={Scenes.hud.elName.text} coins={Scenes.collector.num}" +
             $" big={Scenes.collector.contador_monedotas} lives={Scenes.lives.num_vida} kills={Scenes.hud.num_contador}" +
             $" foam={Scenes.bar.numero} alcohol={Scenes.alcohol.num_ui.text} weapon={(p.arma.activeSelf ? "on" : "off")} bombs={Scenes.bombs.num}" +
-            $" boss={(Scenes.boss ? Scenes.boss.vida_enemigo.ToString() : "-")}" +
+            $" boss={(Scenes.boss ? $"{Scenes.boss.vida_enemigo} {Scenes.boss.transform.position}" : "-")} flyer={Scenes.flyer.position}" +
             $" win={(Scenes.goal.win.activeSelf ? "shown" : "hidden")} options={(Scenes.hud.panel_opciones.activeSelf ? "shown" : "hidden")}";
     }
 }

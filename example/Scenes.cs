@@ -19,6 +19,7 @@ public static class Scenes
     public static UI_script hud;
     public static win_game goal;
     public static Boss_controller boss;
+    public static Transform flyer;
 
     public static void Register()
     {
@@ -253,5 +254,70 @@ public static class Scenes
         goal.win = Obj("panel_win", 0, 0, null, active: false);
         goal.numero_monedas = collector;
         goal.monedas_total = Label("monedas_total", "0");
+        Arena(f);
+    }
+
+    // The boss arena, left of the start: x from -31 to -9, its entry at -7.
+    static void Arena(fade f)
+    {
+        Solid("pared_arena_1", -31, 15, 1, 30, "pared");
+        Solid("pared_arena_2", -9, 16.25f, 1, 29.5f, "pared");
+        var o = Obj("jefe", -20, 1, null, "Enemy");
+        Box(o, 2, 2);
+        Body(o);
+        o.AddComponent<SpriteRenderer>();
+        var anim = o.AddComponent<Animator>();
+        anim.AddState("muerte", "muerte", null, (0.5f, "cambio"), (1f, "muerte"));
+        anim.AddState("salto", "salto", new Jump(), (0.3f, "salto_up"));
+        anim.AddState("caminar", "caminar", new Walking());
+        boss = o.AddComponent<Boss_controller>();
+        boss.direccion = 1;
+        boss.caminar = true;
+        boss.vida_enemigo = 10;
+        boss.cuantos_saltos = 3;
+        boss.pos = Obj("pies_jefe", -20, 0, o.transform).transform;
+        boss.radio = 0.1f;
+        boss.what_is_ground = 1 << Ground;
+        boss.sombra = Obj("sombra", -20, 0.05f).transform;
+        boss.pos_sky = Obj("cielo", -20, 10).transform;
+        boss.pos_player = player.transform;
+        boss.ui_win = f;
+        (boss.color_1, boss.color_2, boss.color_3) = (Color.white, new Color(1, 0.6f, 0.2f), new Color(0.6f, 0.1f, 0.6f));
+        var bar = Obj("vida_jefe", 0, 0, null, active: false);
+        boss.vida_ui = bar.AddComponent<Slider>();
+
+        var items = new[] { Drop("item_moneda", "moneda"), Drop("item_vida", "item"), Drop("item_alcohol", "alcohol") };
+        var entry = Obj("entrada_jefe", -7, 15).AddComponent<activar_boss>();
+        entry.box = Box(entry.gameObject, 1, 30, true);
+        entry.boss = boss;
+        entry.vida_boss = bar;
+        entry.items = new aparecer_items[3];
+        for (int i = 0; i < 3; i++)
+        {
+            entry.items[i] = Obj("aparecer_items_" + (i + 1), -26 + 6 * i, 8).AddComponent<aparecer_items>();
+            entry.items[i].items = items;
+            entry.items[i].barra = Scenes.bar;
+        }
+
+        var post = Obj("enemy_boss", -20, 1.5f);
+        Box(post, 20, 3, true);
+        Body(post, 0, true);
+        var flyer = post.AddComponent<Enemy_boss>();
+        flyer.perseguir = true;
+        flyer.boss = Scenes.flyer = Obj("jefe_volador", -20, 12).transform;
+        flyer.anim = flyer.boss.gameObject.AddComponent<Animator>();
+        flyer.player = player.transform;
+        flyer.speed = 2;
+    }
+
+    static GameObject Drop(string name, string tag)
+    {
+        var o = Obj(name, 0, 0, null, tag);
+        Box(o, 0.5f, 0.5f);
+        Body(o);
+        o.AddComponent<item_caido>().nombre_recolector = "recolector";
+        o.AddComponent<moneda_script>();
+        Engine.Asset(o);
+        return o;
     }
 }

@@ -250,4 +250,105 @@ public class LevelTests
         Assert.Contains("options=shown", game.Run("click options"));
         Assert.Contains("options=hidden", game.Run("click options"));
     }
+
+    // Walks left through the arena's entry and waits until the boss has started.
+    Boss_controller EnterArena()
+    {
+        Play();
+        game.Run("left 120");
+        game.Run("wait 10");
+        return Scenes.boss;
+    }
+
+    static item_caido ItemAt(float x) => System.Array.Find(
+        Physics2D.OverlapCircleAll(new Vector2(x, 0.25f), 0.3f, ~0), c => c.GetComponent<item_caido>())?.GetComponent<item_caido>();
+
+    [Fact]
+    public void TheArenaStartsTheBossAfterTenSecondsAndDropsItems()
+    {
+        Play();
+        game.Run("left 120");
+        var entry = GameObject.Find("entrada_jefe").GetComponent<activar_boss>();
+        Assert.True(entry.items[2].actividado && entry.vida_boss.activeSelf && !entry.box.isTrigger);
+        Assert.Contains("pos=(-8.00", game.Run("right 60"));
+        Assert.False(Scenes.boss.iniciar);
+        game.Run("wait 10");
+        Assert.True(Scenes.boss.iniciar);
+        game.Run("wait 5.5");
+        var kept = ItemAt(-26);
+        var taken = ItemAt(-14);
+        Assert.True(kept.box.isTrigger && kept.rg.isKinematic && taken.moneda.recolector == Scenes.collector.transform);
+        Scenes.player.transform.position = new Vector3(-14, 0.5f, 0);
+        game.Run("wait 0.1");
+        Assert.True(taken.moneda.mover);
+        game.Run("wait 6.5");
+        Assert.True(kept);
+        game.Run("wait 1.5");
+        Assert.False(kept || taken);
+    }
+
+    [Fact]
+    public void TheBossHopsThenJumpsToTheSkyAboveThePlayerAndFalls()
+    {
+        var boss = EnterArena();
+        float highest = 0;
+        bool turned = false;
+        while (!boss.salto_rastreo)
+        {
+            game.Frames(1);
+            if (boss.caminar) highest = System.Math.Max(highest, boss.transform.position.y);
+            turned |= boss.direccion != 1;
+            Assert.True(boss.contador_salto < 10);
+        }
+        Assert.True(highest > 10 && turned);
+        game.Run("wait 2.5");
+        Assert.Equal(Scenes.player.transform.position.x, boss.transform.position.x, 0);
+        Assert.Equal(10, boss.transform.position.y, 0);
+        game.Run("wait 1.5");
+        Assert.Equal(1, boss.transform.position.y, 1);
+    }
+
+    [Fact]
+    public void FoamHurtsTheBossThroughItsPhasesUntilItDies()
+    {
+        var boss = EnterArena();
+        Scenes.player.transform.position = new Vector3(-22.2f, 0.5f, 0);
+        game.Run("right 1");
+        Input.down.Add("Jump");
+        Input.held.Add("Jump");
+        game.Frames(3);
+        Assert.Equal(Color.red, boss.sprite_boss.color);
+        game.Frames(10);
+        game.Frames(1);
+        Assert.Equal((9.5f, 9.5f), (boss.vida_enemigo, boss.vida_ui.value));
+        Input.held.Remove("Jump");
+        boss.vida_enemigo = 5;
+        game.Frames(1);
+        Assert.Equal((1, 0.5f, 20, boss.color_2), (boss.num_ataque, boss.speed_walk, boss.gravedad_caida, boss.color_sprite));
+        boss.vida_enemigo = 3;
+        game.Frames(1);
+        Assert.Equal((2, 0.1f, 21, boss.color_3), (boss.num_ataque, boss.speed_walk, boss.gravedad_caida, boss.color_sprite));
+        boss.vida_enemigo = 0;
+        game.Run("wait 0.6");
+        Assert.True(boss && Scenes.curtain.nombre_escena == "Inicio");
+        game.Run("wait 0.5");
+        Assert.False(boss);
+        Assert.StartsWith("scene=Inicio", game.Run("wait 2"));
+    }
+
+    [Fact]
+    public void TheFlyingBossHoversOverThePlayerAndSwoopsAfterElevenHits()
+    {
+        Play();
+        game.Run("left 120");
+        var flyer = GameObject.Find("enemy_boss");
+        var body = flyer.GetComponent<Enemy_boss>().boss;
+        game.Run("wait 8");
+        Assert.Equal(Scenes.player.transform.position.x, body.position.x, 0);
+        Assert.Equal(11.5f, body.position.y, 0);
+        for (int i = 0; i < 11; i++) game.Run("fire 1");
+        Assert.True(flyer.GetComponent<Enemy_boss>().ataque);
+        game.Run("wait 1");
+        Assert.True(body.position.y < 6);
+    }
 }
