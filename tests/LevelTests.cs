@@ -11,7 +11,7 @@ public class LevelTests
     // Plays from Logo through the menu into the level, as a player would.
     Player_Controller Play(params string[] menu)
     {
-        foreach (var line in new[] { "wait 5" }) game.Run(line);
+        game.Run("wait 5");
         foreach (var line in menu) game.Run(line);
         game.Run("click play");
         game.Run("wait 2");
