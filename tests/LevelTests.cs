@@ -165,16 +165,18 @@ public class LevelTests
         var player = PlayFrom(12.5f);
         var walker = GameObject.Find("enemigo_h").transform;
         var flyer = GameObject.Find("enemigo_v").GetComponent<Rigidbody2D>();
-        float left = 99, right = 0, top = 0;
+        float end = 0, top = 0;
+        int legs = 0;
         bool fell = false;
-        for (int i = 0; i < 60; i++)
+        for (int i = 0; i < 300; i++)
         {
-            game.Run("wait 0.1");
-            (left, right) = (System.Math.Min(left, walker.position.x), System.Math.Max(right, walker.position.x));
+            game.Frames(1);
+            float x = walker.position.x;
+            if ((x == 15 || x == 19) && x != end) (end, legs) = (x, legs + 1);
             top = System.Math.Max(top, flyer.transform.position.y);
             fell |= flyer.gravityScale == 5;
         }
-        Assert.True(left < 15.1f && right > 18.9f);
+        Assert.Equal(3, legs);
         Assert.True(top > 2 && fell && flyer.gravityScale == 0);
         player.transform.position = new Vector3(walker.position.x - 1.5f, 0.5f, 0);
         game.Run("fire 2");
