@@ -79,7 +79,7 @@ namespace UnityEngine
         }
 
         // Sends a message to every script on the object that has a method of that name, public or not.
-        public static void Send(GameObject target, string method, object argument = null)
+        internal static void Send(GameObject target, string method, object argument = null)
         {
             foreach (var s in target.components.OfType<MonoBehaviour>().ToList()) Call(s, method, argument);
         }

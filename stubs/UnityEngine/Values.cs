@@ -53,7 +53,6 @@ namespace UnityEngine
             t = Math.Clamp(t, 0, 1);
             return new Color(c.r + (d.r - c.r) * t, c.g + (d.g - c.g) * t, c.b + (d.b - c.b) * t, c.a + (d.a - c.a) * t);
         }
-        public override string ToString() => $"({r:0.##}, {g:0.##}, {b:0.##}, {a:0.##})";
     }
 
     public struct LayerMask
