@@ -18,7 +18,7 @@ namespace UnityEngine
     {
         // A state holds while its bool or trigger parameter is set, or, with no parameter, while the
         // object is active; its clip events send a method to the object some seconds into the state.
-        public class State
+        class State
         {
             public string name, parameter;
             public StateMachineBehaviour behaviour;
@@ -27,7 +27,7 @@ namespace UnityEngine
 
         Dictionary<string, object> parameters = new Dictionary<string, object>();
         readonly List<State> states = new List<State>();
-        public State current { get; private set; }
+        State current;
         float time;
 
         public void SetBool(string name, bool value) => parameters[name] = value;
