@@ -33,7 +33,7 @@ public class barra_poder : MonoBehaviour
         {
             desaparecer = false;
             aparecer = true;
-            numero -= 0.5f;
+            numero -= 0.5f * Time.deltaTime / Time.fixedDeltaTime;
         }
         if (Input.GetButtonUp("Jump"))
         {
@@ -62,7 +62,7 @@ public class barra_poder : MonoBehaviour
             {
                 spriteTwo.color = Color.Lerp(spriteTwo.color, Color.red, 20 * Time.deltaTime);
             }
-            if (numero == 0)
+            if (numero <= 0)
             {
                 alcohol_ui.num = 0;
                 alcohol_ui.num_ui.text = "0";

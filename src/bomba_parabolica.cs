@@ -19,7 +19,7 @@ public class bomba_parabolica : MonoBehaviour
     {
         if(mover == true)
         {
-            rg.AddForce(Vector2.Perpendicular(new Vector2(2, direccion)) * 1, ForceMode2D.Impulse);
+            rg.AddForce(Vector2.Perpendicular(new Vector2(2, direccion)) * (Time.deltaTime / Time.fixedDeltaTime), ForceMode2D.Impulse);
             
             time += Time.deltaTime;
             if(time > 0.05f)

@@ -113,6 +113,11 @@ public class LevelTests
         Assert.Equal((10, 1, "1"), (Scenes.bar.numero, Scenes.alcohol.num, Scenes.alcohol.num_ui.text));
         game.Run("fire 20");
         Assert.Equal((0, 0, "0"), (Scenes.bar.numero, Scenes.alcohol.num, Scenes.alcohol.num_ui.text));
+        // Holding 0.2 s drains as much at 0.01 s frames as at the start's 0.02 s frames.
+        Scenes.bar.numero = 10;
+        Input.held.Add("Jump");
+        for (int i = 0; i < 20; i++) Engine.Frame(0.01f);
+        Assert.Equal(5, Scenes.bar.numero, 3);
     }
 
     [Fact]
@@ -209,11 +214,17 @@ public class LevelTests
         game.Run("key 2");
         var bomb = GameObject.Find("bomba_lanzada").GetComponent<bomba_parabolica>();
         Assert.Contains("bombs=0", game.Run("wait 0.1"));
-        Assert.True(bomb.rg.velocity.x > 5 && bomb.rg.velocity.y > 0);
+        float thrown = bomb.rg.velocity.x;
+        Assert.True(thrown > 5 && bomb.rg.velocity.y > 0);
         game.Run("wait 1.2");
         Assert.True(bomb && bomb.polvo.enabled);
         game.Run("wait 1");
         Assert.False(bomb);
+        // At 0.005 s frames the throw is as strong as at the start's 0.02 s frames.
+        Scenes.bombs.num = 1;
+        Input.keys.Add("2");
+        for (int i = 0; i < 20; i++) Engine.Frame(0.005f);
+        Assert.Equal(thrown, GameObject.Find("bomba_lanzada").GetComponent<bomba_parabolica>().rg.velocity.x, thrown / 10);
     }
 
     [Fact]
