@@ -38,12 +38,13 @@ public class Enemy_Controller : MonoBehaviour
         isGrounded = Physics2D.OverlapCircle(checker.position, radius, whatIsGround);
         if (activar == true)
         {
+            maldita_sea += Time.deltaTime;
             for (int i = 0; i < pos_des.Length; i++)
             {
                 agent.destination = pos_des[numero].position;
                 if (horizontal)
                 {
-                    if (transform.position.x == pos_des[numero].position.x)
+                    if (Mathf.Abs(transform.position.x - pos_des[numero].position.x) < 0.01f)
                     {
                         numero++;
                         if (numero >= 2)
@@ -54,7 +55,6 @@ public class Enemy_Controller : MonoBehaviour
                 }
                 if (vertical)
                 {
-                    maldita_sea += Time.deltaTime;
                     if (transform.position.y == pos_des[i].position.y || maldita_sea > tiempo_espera)
                     {
                         numero++;
@@ -72,7 +72,7 @@ public class Enemy_Controller : MonoBehaviour
                 }
             }
         }
-        if (player_pos != null)
+        if (player_pos == null)
         {
             Players = Physics2D.OverlapCircleAll(transform.position, radio_detector, Player_layer);
             for (int i = 0; i < Players.Length; i++)

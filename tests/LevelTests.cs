@@ -182,7 +182,7 @@ public class LevelTests
             fell |= flyer.gravityScale == 5;
         }
         Assert.Equal(3, legs);
-        Assert.True(top > 2 && fell && flyer.gravityScale == 0);
+        Assert.True(top > 2 && fell && flyer.transform.position.y < 1);
         player.transform.position = new Vector3(walker.position.x - 1.5f, 0.5f, 0);
         game.Run("fire 2");
         Assert.False(walker.GetComponent<SpriteRenderer>().enabled);

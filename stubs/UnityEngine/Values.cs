@@ -80,6 +80,11 @@ namespace UnityEngine
         public static float fixedDeltaTime = 0.02f;
     }
 
+    public static class Mathf
+    {
+        public static float Abs(float f) => System.Math.Abs(f);
+    }
+
     public static class Random
     {
         static readonly System.Random random = new System.Random();
