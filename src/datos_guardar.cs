@@ -17,7 +17,7 @@ public class Datos_guardar : MonoBehaviour
     {
         DontDestroyOnLoad(gameObject);
 
-        if(guardar_ == true)
+        if(guardar_ == true && escrito != null)
         {
             nombre = escrito.text;
         }
