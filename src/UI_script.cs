@@ -1,8 +1,8 @@
 /*
- * Refreshes the HUD every frame. It adds one defeated enemy whenever contar_enemigo is raised and
- * shows as many of the three big coin icons as contador_monedotas. It also applies the options
- * panel state that opciones toggles. Finally it copies the name held by the No_destruir object
- * into two labels.
+ * Refreshes the HUD every frame. It shows the count of defeated enemies whenever contar_enemigo
+ * is raised and as many of the three big coin icons as contador_monedotas. It also applies the
+ * options panel state that opciones toggles. Finally it copies the name held by the No_destruir
+ * object into two labels.
  */
 using UnityEngine.UI;
 using UnityEngine;
@@ -44,10 +44,8 @@ public class UI_script : MonoBehaviour {
     // Update is called once per frame
     void Update() {
 
-        // One raise counts one enemy; raising it twice before this frame runs still adds only one.
+        // destruir_enemy counts each enemy in num_contador, so two defeated in one frame show as two.
         if (contar_enemigo) {
-            //para sumar un punto
-            num_contador++;
             //dar el dato para sacar por pantalla
             con_enemigo.text = num_contador.ToString();
             //para desactivar codigo hasta el proximo enemigo

@@ -9,6 +9,8 @@ public class destruir_enemy : MonoBehaviour
     {
         if (is_enemy == true)
         {
+            //para sumar un punto
+            contador_muertes.num_contador++;
             contador_muertes.contar_enemigo = true;
         }
         Destroy(enemigo);
