@@ -121,12 +121,12 @@ public class Player_Controller : MonoBehaviour {
         }//crear controlador de cambio de position
 
         // GetButtonDown fires once per press, so holding the button never repeats the impulse.
-        if (Input.GetButtonDown("Vertical") && is_ground) {
+        if (Input.GetButtonDown("Vertical") && is_ground && mover) {
             rg2d.AddForce(Vector2.up * jump_force, ForceMode2D.Impulse);
         }
 
         //salto hacia abajo sin tocar el suelo
-        if (Vertical < 0 && !is_ground) {
+        if (Vertical < 0 && !is_ground && mover) {
             // Runs every frame while the stick is held down in the air. Each time it adds a
             // downward impulse of twice jump_force, e.g. -10 for a jump_force of 5, and shows the
             // dust that polvo_salto.polvo hides again.
