@@ -82,7 +82,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public static float Abs(float f) => System.Math.Abs(f);
+        public static float Abs(float f) => Math.Abs(f);
     }
 
     public static class Random
