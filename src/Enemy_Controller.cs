@@ -22,7 +22,7 @@ public class Enemy_Controller : MonoBehaviour
     public GameObject anim;
     public bool vertical;
     public bool horizontal;
-    private float maldita_sea;
+    private float tiempo_pasado;
     public int tiempo_espera;
     // Start is called before the first frame update
     void Start()
@@ -38,7 +38,7 @@ public class Enemy_Controller : MonoBehaviour
         isGrounded = Physics2D.OverlapCircle(checker.position, radius, whatIsGround);
         if (activar == true)
         {
-            maldita_sea += Time.deltaTime;
+            tiempo_pasado += Time.deltaTime;
             for (int i = 0; i < pos_des.Length; i++)
             {
                 agent.destination = pos_des[numero].position;
@@ -55,10 +55,10 @@ public class Enemy_Controller : MonoBehaviour
                 }
                 if (vertical)
                 {
-                    if (transform.position.y == pos_des[i].position.y || maldita_sea > tiempo_espera)
+                    if (transform.position.y == pos_des[i].position.y || tiempo_pasado > tiempo_espera)
                     {
                         numero++;
-                        maldita_sea = 0;
+                        tiempo_pasado = 0;
                         if (numero == 1)
                         {
                             rg.gravityScale = 5;
